@@ -43,7 +43,7 @@ namespace SWS
             // At exactly 5 units neither distance branch matches unless Fire is set, so the
             // previous movement and animation carry on.
             AttackDistance = Vector3.Distance(transform.position,Lion.transform.position);
-            if(AttackDistance>5 && !_civilianHealth.dead && Time.timeScale>0)
+            if(AttackDistance>5 && !_civilianHealth.dead && Time.timeScale>0 && !_GameplayUI.Fire)
 			{
                 _CivlianAnimtion.Play("maleIdle");
                 _SplineMoveScript.Pause();
