@@ -27,9 +27,10 @@ public static class Program
 		Engine.Scenes[1] = Scenes.Level;
 		Engine.Scenes[2] = Scenes.Samples;
 		Engine.Load(0);
+		Engine.Step();
 	}
 
-	/// <summary>Runs one command, then at least one frame when the command acts.</summary>
+	/// <summary>Runs one command, then at least one frame when the command acts, and the first frame of a scene it loads.</summary>
 	public static void Run(string line)
 	{
 		string[] word = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -69,8 +70,10 @@ public static class Program
 			case "show": Show(); return;
 			default: Engine.Print("unknown command " + word[0]); return;
 		}
+		int loads = Engine.Loads;
 		for (int frame = 0; frame < Math.Max(1, Math.Round(seconds / Engine.FrameTime)) && !Engine.QuitAsked; frame++)
 			Engine.Step();
+		if (Engine.Loads != loads) Engine.Step();
 		Engine.Keys.Clear();
 	}
 

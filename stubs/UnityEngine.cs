@@ -23,6 +23,7 @@ namespace UnityEngine
 		public static Action<string> Print = s => { };
 		public static string GuiClick;
 		public static bool QuitAsked;
+		public static int Loads;
 		internal static int? PendingLoad;
 		internal static List<Invocation> Invokes = new List<Invocation>();
 		internal static List<KeyValuePair<float, Object>> Doomed = new List<KeyValuePair<float, Object>>();
@@ -43,6 +44,7 @@ namespace UnityEngine
 		public static void Load(int scene)
 		{
 			Objects.Clear(); Invokes.Clear(); Doomed.Clear();
+			Loads++;
 			Event("LoadLevel " + scene);
 			Scenes[scene]();
 		}
