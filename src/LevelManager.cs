@@ -91,16 +91,53 @@ public class LevelManager : MonoBehaviour {
 		UIEventListener.Get(Button_L4M3).onClick += myclick;
 		UIEventListener.Get(Button_L4M4).onClick += myclick;
 		UIEventListener.Get(Button_L4M5).onClick += myclick;
-		
+		// A first run opens level 1. Level N is open while N is at most "LeveltoUnlock", and a
+		// closed level shows its lock.
+		if(PlayerPrefs.GetInt("LeveltoUnlock") == 0)
+			PlayerPrefs.SetInt("LeveltoUnlock",1);
+		GameObject[] locks = {Locklevel_2, Locklevel_3, Locklevel_4, Locklevel_5, Locklevel_6, Locklevel_7, Locklevel_8, Locklevel_9, Locklevel_10};
+		for(int i = 0; i < locks.Length; i++)
+			locks[i].SetActive(i + 2 > PlayerPrefs.GetInt("LeveltoUnlock"));
 	}
 	
 	/// <summary>
-	/// Currently has no effect for any button, so the wiring in Start causes no behaviour.
+	/// An open level 1 to 4 opens its mission panel, whose buttons play it; an open level 5 to 10
+	/// plays at once. A closed level does nothing.
 	/// </summary>
 	public void myclick(GameObject btn)
 	{
-		
+		GameObject[] levels = {Buttonlevel_1, Buttonlevel_2, Buttonlevel_3, Buttonlevel_4, Buttonlevel_5, Buttonlevel_6, Buttonlevel_7, Buttonlevel_8, Buttonlevel_9, Buttonlevel_10};
+		GameObject[] panels = {MissionPanel_L1, MissionPanel_L2, MissionPanel_L3, MissionPanel_L4};
+		GameObject[,] missions = {{Button_L1M1, Button_L1M2, Button_L1M3, Button_L1M4, Button_L1M5},
+			{Button_L2M1, Button_L2M2, Button_L2M3, Button_L2M4, Button_L2M5},
+			{Button_L3M1, Button_L3M2, Button_L3M3, Button_L3M4, Button_L3M5},
+			{Button_L4M1, Button_L4M2, Button_L4M3, Button_L4M4, Button_L4M5}};
+		for(int level = 1; level <= levels.Length; level++)
+		{
+			if(btn.gameObject.name == levels[level-1].name && level <= PlayerPrefs.GetInt("LeveltoUnlock"))
+			{
+				if(level <= panels.Length)
+					panels[level-1].SetActive(true);
+				else
+					PlayLevel(level);
+			}
+		}
+		for(int level = 1; level <= panels.Length; level++)
+		{
+			for(int mission = 0; mission < 5; mission++)
+			{
+				if(btn.gameObject.name == missions[level-1,mission].name)
+					PlayLevel(level);
+			}
+		}
 	} 
+
+	// Scene 1 is the gameplay scene, which reads "LevelNumber" in Start.
+	void PlayLevel(int level)
+	{
+		PlayerPrefs.SetInt("LevelNumber",level);
+		Application.LoadLevel(1);
+	}
 	
 	// Update is called once per frame
 	void Update () {
