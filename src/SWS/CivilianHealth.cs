@@ -88,6 +88,14 @@ namespace SWS
 		
 		}
 		
+		/// <summary>
+		/// Sent by a gunman: the civilian goes on along its path.
+		/// </summary>
+		public void MoveResume()
+		{
+			_MoveScript.Resume();
+		}
+		
 		public void Run()
 		{
 			animation.Play("maleRun");

@@ -226,6 +226,8 @@ namespace SWS
 		public void AttackMethod()
 		{
 			
+			// The prey dies as the attack starts.
+			_CivilPrey.SendMessage("Die", SendMessageOptions.DontRequireReceiver);
 			// JumpAttack repeats every second, first after one second.
 			InvokeRepeating("JumpAttack",1f,1f);
 			
@@ -248,7 +250,6 @@ namespace SWS
                         LionAudio.Play();
                     }
                 }
-                else return;
 				attack-=1;
 				
 			}
