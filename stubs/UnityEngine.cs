@@ -9,7 +9,7 @@ using System.Reflection;
 namespace UnityEngine
 {
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-	public enum WrapMode { Default, Once, Loop }
+	public enum WrapMode { Default, Once }
 	public enum KeyCode { Escape, UpArrow, DownArrow, LeftArrow, RightArrow }
 
 	/// <summary>The host: scenes built by index, a 50 frames a second loop, input and output.</summary>

@@ -120,13 +120,12 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void RainFromLevelFiveAndMusicWithMusicOne()
+	public void RainFromLevelFiveMusicWithMusicOneAndAProgressResetOnce()
 	{
 		Play(4, "set Music 1", "click OkButton");
 		Assert.False(Shown("Raineffect"));
 		Assert.True(Engine.Find("GameplayUI").GetComponent<AudioSource>().isPlaying);
-		Play(5, "set DontRepeate 1");
-		Program.Run("load 1");
+		Play(5, "set DontRepeate 1", "set LeveltoUnlock 5", "load 1");
 		Assert.True(Shown("Raineffect"));
 		Assert.False(Engine.Find("GameplayUI").GetComponent<AudioSource>().isPlaying);
 		Assert.Equal(1, PlayerPrefs.GetInt("LeveltoUnlock"));
