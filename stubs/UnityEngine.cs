@@ -54,9 +54,10 @@ namespace UnityEngine
 			return Objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
 		}
 
-		static List<MonoBehaviour> Live()
+		/// <summary>The components of type T on active objects.</summary>
+		internal static List<T> Live<T>()
 		{
-			return Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
+			return Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToList();
 		}
 
 		/// <summary>One frame: Start, FixedUpdate and physics, Update, Invoke, OnGUI, Destroy, level load.</summary>
@@ -65,18 +66,18 @@ namespace UnityEngine
 			Time.deltaTime = FrameTime * Time.timeScale;
 			Time.time += Time.deltaTime;
 			Time.realtimeSinceStartup += FrameTime;
-			foreach (MonoBehaviour b in Live().Where(b => !b.started))
+			foreach (MonoBehaviour b in Live<MonoBehaviour>().Where(b => !b.started))
 			{
 				b.started = true;
 				Call(b, "Start");
 			}
 			if (Time.timeScale > 0)
 			{
-				foreach (MonoBehaviour b in Live()) Call(b, "FixedUpdate");
-				foreach (Rigidbody r in Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Rigidbody>()).ToList())
+				foreach (MonoBehaviour b in Live<MonoBehaviour>()) Call(b, "FixedUpdate");
+				foreach (Rigidbody r in Live<Rigidbody>())
 					if (!r.isKinematic) r.transform.position += r.velocity * Time.deltaTime;
 			}
-			foreach (MonoBehaviour b in Live()) if (!b.destroyed) Call(b, "Update");
+			foreach (MonoBehaviour b in Live<MonoBehaviour>()) if (!b.destroyed) Call(b, "Update");
 			foreach (Invocation i in Invokes.Where(i => i.Due <= Time.time).ToList())
 			{
 				if (!Invokes.Contains(i)) continue;
@@ -84,7 +85,7 @@ namespace UnityEngine
 				Call(i.Target, i.Method);
 			}
 			Gui.Clear();
-			foreach (MonoBehaviour b in Live()) Call(b, "OnGUI");
+			foreach (MonoBehaviour b in Live<MonoBehaviour>()) Call(b, "OnGUI");
 			GuiClick = null;
 			foreach (var d in Doomed.Where(d => d.Key <= Time.time).ToList())
 			{
@@ -395,7 +396,7 @@ namespace UnityEngine
 		{
 			hitInfo = new RaycastHit { distance = float.MaxValue };
 			Vector3 d = direction * (1 / direction.magnitude);
-			foreach (SphereCollider s in Engine.Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<SphereCollider>()))
+			foreach (SphereCollider s in Engine.Live<SphereCollider>())
 			{
 				Vector3 toCentre = s.transform.position - origin;
 				float along = Vector3.Dot(toCentre, d);
