@@ -12,6 +12,8 @@ public class HuntTests
 		CivilianHealth prey = Engine.Find("Civilian1").GetComponent<CivilianHealth>();
 		Animation lion = Engine.Find("Lion1").GetComponent<Animation>();
 		Assert.False(prey.dead);
+		Program.Run("send Civilian2 Sit");
+		Assert.False(Engine.Find("Civilian2").GetComponent<AudioSource>().isPlaying);
 		for (int frame = 0; frame < 500 && !prey.dead; frame++) Program.Run("wait 0.02");
 		Assert.True(Engine.Find("Lion1").GetComponent<Lion_AI>().Attack);
 		Program.Run("wait 1.5");
@@ -22,6 +24,17 @@ public class HuntTests
 		Assert.False(LevelTests.Shown("levelFailPanel"));
 		Program.Run("wait 1.1");
 		Assert.Equal("Wild Lion Killed Innocent Civilian.Be Careful Next Time", LevelTests.Text("_levelfailAlert"));
+	}
+
+	[Fact]
+	public void ALionWaitingOnTheLevelsLionsSetsOffOnceOneOfThemIsDead()
+	{
+		LevelTests.Play(1, "click OkButton");
+		GameObject lion2 = Engine.Find("Lion2");
+		lion2.GetComponent<Lion_AI>().Lions = new[] { Engine.Find("Lion1"), lion2 };
+		Vector3 waiting = lion2.transform.position;
+		foreach (string command in new[] { "aim Lion1", "press ShootButton", "press ShootButton", "wait 3" }) Program.Run(command);
+		Assert.True(Vector3.Distance(waiting, lion2.transform.position) > 1);
 	}
 
 	[Fact]

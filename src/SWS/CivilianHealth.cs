@@ -37,6 +37,7 @@ namespace SWS
             transform.LookAt(Lion);
             animation.Play("maleDeath01");
             _civilianAudio.clip = _deathClip;
+            _civilianAudio.loop = false;
              
 					if(!_civilianAudio.isPlaying && Time.timeScale>0 && PlayerPrefs.GetInt("Sound")==1)
                     {
@@ -79,8 +80,7 @@ namespace SWS
 			animation["crouch"].wrapMode = WrapMode.Once;
     	_civilianAudio.clip = _CrySoundClip;
     	_civilianAudio.loop = true;
-    	// The cry does not check the Sound preference.
-    	if(!_civilianAudio.isPlaying && Time.timeScale>0)
+    	if(!_civilianAudio.isPlaying && Time.timeScale>0 && PlayerPrefs.GetInt("Sound")==1)
         {
     		_civilianAudio.Play();
         }

@@ -144,7 +144,8 @@ namespace SWS
 							}
 						}
 						
-						else
+						// Once a listed lion is dead (wait), a live one no longer holds this lion back.
+						else if (!wait)
 						{
 							
 							_SplineMoveScript.Pause();
@@ -297,7 +298,8 @@ namespace SWS
             Debug.Log("Lion run Method is CaLLED");
             Lionrun = true;
             LionAudio.clip = _Attackclip;
-            LionAudio.Play();
+            if (PlayerPrefs.GetInt("Sound") == 1)
+                LionAudio.Play();
 
 
 
