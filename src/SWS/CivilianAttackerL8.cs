@@ -54,7 +54,7 @@ namespace SWS
 
                 Femail_target.SendMessage("MoveResume", SendMessageOptions.DontRequireReceiver);
                 
-                BulletShoot();
+                BulletShoot(Target);
             }
             else if (MoveScript.currentPoint == PlayerShoot_point)
                 FireCall = true;
@@ -65,23 +65,22 @@ namespace SWS
             else if (FireCall)
             {
 
-                // The body faces PlayerTarget, but BulletShoot still sets the projectile target
-                // and aim from Target.
+                // The body and the bullets aim at PlayerTarget.
                 transform.LookAt(PlayerTarget.transform);
 
                  if(!shoot)
                 {
                     shoot = true;
-                    timeofshootStart = Time.realtimeSinceStartup;
+                    timeofshootStart = Time.time;
 
                     animation.Play("Shot_Rifle");
-                    BulletShoot();
+                    BulletShoot(PlayerTarget);
                 }
                 else
                 {
-                    // Clearing shoot re-arms the next shot; real time keeps the interval running
-                    // while paused, e.g. a 1.5 gives a shot about every 1.5 s.
-                    if (Time.realtimeSinceStartup - timeofshootStart > shootInterval)
+                    // Clearing shoot re-arms the next shot; game time holds the interval while
+                    // paused, e.g. a 1.5 gives a shot about every 1.5 s of play.
+                    if (Time.time - timeofshootStart > shootInterval)
                     {
                         shoot = false;
                     }
@@ -98,7 +97,7 @@ namespace SWS
                 AnimatorMoveScript.speed = 1.5f;
             }
         }
-        public void BulletShoot()
+        public void BulletShoot(GameObject aim)
         {
             // Instantiate the projectile at the position and rotation of the bullet spawn point
             GameObject clone;
@@ -119,7 +118,7 @@ namespace SWS
             Projectile projectileScript = clone.GetComponent<Projectile>();
 
             // Set the player target variable of the clone projectile
-            projectileScript.playerTarget = Target;
+            projectileScript.playerTarget = aim;
 
             // Set the damage for the clone
             projectileScript.damage = 0f;
@@ -127,9 +126,9 @@ namespace SWS
             // Set the destruction time for the clone in seconds
             projectileScript.destructionTime = 0.5f;
 
-            if (Target.transform.position.y > clone.transform.position.y * 1.5f || Target.transform.position.y * 2 < clone.transform.position.y)
+            if (aim.transform.position.y > clone.transform.position.y * 1.5f || aim.transform.position.y * 2 < clone.transform.position.y)
             {
-                clone.transform.LookAt(Target.transform);
+                clone.transform.LookAt(aim.transform);
             }
 
             // Set the velocity of the clones rigidbody by multiplying its forward direction
