@@ -39,7 +39,6 @@ namespace SWS
 		// Update is called once per frame
 		void Update ()
 		{
-			GameObject[]Enemy = GameObject.FindGameObjectsWithTag("Enemy");
             // At exactly 5 units neither distance branch matches unless Fire is set, so the
             // previous movement and animation carry on.
             AttackDistance = Vector3.Distance(transform.position,Lion.transform.position);
