@@ -57,7 +57,7 @@ public class GameplayUIController : MonoBehaviour
 	int RemainingEnemies;
 	public UILabel _TotalEnemies;
 	public UILabel _RemianingEnemies;
-	bool totalEnemies;
+	bool enemiesCounted;
 	public GameObject QuitWindow;
 	public GameObject YesButton;
 	public GameObject NoButton;
@@ -134,13 +134,11 @@ public class GameplayUIController : MonoBehaviour
 	void Update ()
 	{
 
-		// The total is sampled only once, on the first Update, because enemies spawned in Start
-		// must exist before they are counted.
-		if(!totalEnemies)
+		// The total is sampled only once, on the first Update: enemies spawned in Start must exist
+		// before they are counted, and the total stays fixed while they are destroyed.
+		if(!enemiesCounted)
 		{
-		totalEnemies = true;
-		// The total is sampled only once, on the first Update, so that it stays fixed while
-		// enemies are destroyed.
+		enemiesCounted = true;
 		TotalEnimies = GameObject.FindGameObjectsWithTag("Enemy").Length;
 			
         }
@@ -173,14 +171,13 @@ public class GameplayUIController : MonoBehaviour
 		// fail-text switch.
 		LevelNumber = PlayerPrefs.GetInt("LevelNumber");
 		//________________________Zoom Function______________________
-		float value = ScrollValue.value * 10;
-		int InValue = (int)value;
-		if(InValue > 6)
+		int indexZoom = (int)(ScrollValue.value * 10);
+		if(indexZoom > 6)
 		{
-			InValue = 6;
+			indexZoom = 6;
 		}
 		for (int i = 0; i < Guns.Length; i++) {
-			Guns[i].IndexZoom = InValue;
+			Guns[i].IndexZoom = indexZoom;
 			// The slider shows only while a gun zooms during normal play. When the active gun
 			// stops zooming or time is frozen, the slider is hidden and reset to 0.
 			if (Guns [i].Zooming && Time.timeScale == 1)
