@@ -20,7 +20,7 @@ namespace SWS
 		public GameObject head;
 		public GameObject _CivilPrey;
         public GameObject looKAtTarget;
-        bool rotae;
+        bool rotate;
 
 		public float DelayDuration;
         public float WaitforotherLion;
@@ -51,7 +51,7 @@ namespace SWS
 		
 		void FixedUpdate()
 		{
-            if (rotae)
+            if (rotate)
             {
                 // Time.time grows without bound, so the blend factor reaches 1 at 20 seconds of
                 // play; at 10 s it is 0.5, after that the turn is instant.
@@ -60,7 +60,7 @@ namespace SWS
 
             // Cleared every physics step, so the turn only applies on the step after Eat sets the
             // flag.
-            rotae = false;
+            rotate = false;
 		}
 		// Update is called once per frame
 		void Update () 
@@ -70,8 +70,7 @@ namespace SWS
 			{
 				foreach(GameObject item in Lions)
 				{
-					Lion_AI[]others  = item.GetComponents<Lion_AI>();
-					foreach(Lion_AI other in others)
+					foreach(Lion_AI other in item.GetComponents<Lion_AI>())
 					{
 						if(other.LionLifetstate==LionStae.Dead)
 						{
@@ -98,25 +97,25 @@ namespace SWS
 								
 							}
 							// 2.1 units is the reach where running ends and the attack starts.
-							float GetDistance = Vector3.Distance(transform.position,_CivilPrey.transform.position);
+							float distance = Vector3.Distance(transform.position,_CivilPrey.transform.position);
 							
 							// Animation choices need timeScale exactly 1, so slowed or paused time
 							// keeps the current clip.
-							if(GetDistance > 2.1f && Time.timeScale==1 && _AnimtorMove.speed!=0 && _HealthScript.dead==false)
+							if(distance > 2.1f && Time.timeScale==1 && _AnimtorMove.speed!=0 && _HealthScript.dead==false)
 							{
 								_LionAnimtion.Play("run");
 								LionLifetstate = LionStae.Running;
 								
 							}
 							
-							else if(GetDistance > 2.1f && Time.timeScale==1 && _AnimtorMove.speed==0 && _HealthScript.dead==false && !Attack)
+							else if(distance > 2.1f && Time.timeScale==1 && _AnimtorMove.speed==0 && _HealthScript.dead==false && !Attack)
 							{
 								
 								_LionAnimtion.Play("roar");
 								
 							}
 							
-							else if(GetDistance <= 2.1f && Time.timeScale==1 && _HealthScript.dead==false)
+							else if(distance <= 2.1f && Time.timeScale==1 && _HealthScript.dead==false)
 							{
 								if(!Attack)
 								{
@@ -181,23 +180,23 @@ namespace SWS
 					_SplineMoveScript.Pause();
 					
 				}
-				float GetDistance = Vector3.Distance(transform.position,_CivilPrey.transform.position);
+				float distance = Vector3.Distance(transform.position,_CivilPrey.transform.position);
 				
-				if(GetDistance > 2.1f && Time.timeScale==1 && _AnimtorMove.speed!=0 && _HealthScript.dead==false)
+				if(distance > 2.1f && Time.timeScale==1 && _AnimtorMove.speed!=0 && _HealthScript.dead==false)
 				{
 					_LionAnimtion.Play("run");
 					LionLifetstate = LionStae.Running;
 					
 				}
 				
-				else if(GetDistance > 2.1f && Time.timeScale==1 && _AnimtorMove.speed==0 && _HealthScript.dead==false && !Attack)
+				else if(distance > 2.1f && Time.timeScale==1 && _AnimtorMove.speed==0 && _HealthScript.dead==false && !Attack)
 				{
 					
 					_LionAnimtion.Play("roar");
 					
 				}
 				
-				else if(GetDistance <= 2.1f && Time.timeScale==1 && _HealthScript.dead==false)
+				else if(distance <= 2.1f && Time.timeScale==1 && _HealthScript.dead==false)
 				{
 					if(!Attack)
 					{
@@ -265,7 +264,7 @@ namespace SWS
             
 			if(eat>0)
 			{
-                rotae = true;
+                rotate = true;
 				// The first bite cancels JumpAttack, so Eat is not scheduled twice.
 				CancelInvoke("JumpAttack");
 				_LionAnimtion.Play("bite");
