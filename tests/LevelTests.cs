@@ -5,7 +5,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>The jobs of a level, played through the start's scene 1.</summary>
+/// <summary>What a level does, played through the start's scene 1.</summary>
 public class LevelTests
 {
 	internal static void Play(int level, params string[] commands)
