@@ -314,7 +314,7 @@ public class GameplayUIController : MonoBehaviour
 			PlayerPrefs.SetInt("MainMenuePanleActive",0);
             // "LevelNumber" is advanced before scene 1 loads, so the reloaded level reads the new
             // number in Start.
-            PlayerPrefs.SetInt("LevelNumber", (PlayerPrefs.GetInt("LevelNumber"))+1);
+            PlayerPrefs.SetInt("LevelNumber", PlayerPrefs.GetInt("LevelNumber")+1);
 			// LevelNumber still holds the finished level here, because only PlayerPrefs was
 			// incremented.
 			if(PlayerPrefs.GetInt("LeveltoUnlock") <= LevelNumber)
